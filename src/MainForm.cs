@@ -119,7 +119,7 @@ namespace Tetris
 		internal BlockContainer m_Current;
 		internal BlockContainer m_Next;
 		internal Score m_Score;
-		internal Timer m_Timer;
+		private Timer m_Timer;
 		private ContainerCreator m_Creator;
 		private string m_strMessage = "";
 	}
