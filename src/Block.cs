@@ -43,8 +43,8 @@ namespace Tetris
                 g.DrawImage(m_Image, m_nX, m_nY, m_nCx - 1, m_nCy - 1);
             else 
             {
-                SolidBrush br = new SolidBrush(Color.Blue);
-                g.FillRectangle(br, m_nX, m_nY, m_nCx - 1, m_nCy - 1);
+                using (SolidBrush br = new SolidBrush(Color.Blue))
+                    g.FillRectangle(br, m_nX, m_nY, m_nCx - 1, m_nCy - 1);
             }
         }
 
