@@ -63,8 +63,8 @@ namespace Tetris
 
         public bool ChainMove(int x, int y)
         {
-            // Checks this block, then recurses so the tail moves before this block; a later
-            // failure returns false but blocks past the failing one have already moved.
+            // Checks this block, then recurses so the tail moves before this block; a failure
+            // anywhere returns false with no block moved.
             if (Board.isInnerPos(m_nPosX + x, m_nPosY + y) && Board.isEmpty(m_nPosX + x, m_nPosY + y))
             {
                 if (m_NextBlock != null) 
