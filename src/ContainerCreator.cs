@@ -16,8 +16,7 @@ namespace Tetris
 
 		public BlockContainer RandomCreate() 
 		{
-			// Next(Count) throws when Count is negative; with no types added it returns 0 and the
-			// indexer throws.
+			// With no types added, Next(0) returns 0 and the indexer throws.
 			int index = m_Rnd.Next(m_ContainerList.Count);
 			return (BlockContainer)m_ContainerList[index].Clone();
 		}
