@@ -27,7 +27,7 @@ namespace Tetris.Tests
 			Block first = null;
 			for (int i = xy.Length - 2; i >= 0; i -= 2)
 			{
-				Block block = new StrongBlock(20, 20);
+				Block block = new StrongBlock(BlockCreator.m_nBlockSize, BlockCreator.m_nBlockSize);
 				block.Init(xy[i], xy[i + 1], first);
 				first = block;
 			}
@@ -44,13 +44,13 @@ namespace Tetris.Tests
 		[Fact]
 		public void FullRowsAreDeletedAndRowsAboveMoveDown()
 		{
-			Block above = At(new NormalBlock(20, 20), 0, 17);
+			Block above = At(new NormalBlock(BlockCreator.m_nBlockSize, BlockCreator.m_nBlockSize), 0, 17);
 			for (int x = 0; x < 8; x++)
 				Assert.Equal(0, Land(Strong(x, 19, x, 18)));
 			Assert.Equal(0, Land(above));
 			Assert.Equal(20, Land(Strong(8, 19, 9, 19, 9, 18, 8, 18, 9, 17)));
 			Assert.Equal(new Point(0, 19), above.GetPosition());
-			Assert.Equal(new Point(0, 380), above.GetLocation());
+			Assert.Equal(new Point(0, 19 * BlockCreator.m_nBlockSize), above.GetLocation());
 			Assert.False(Board.isEmpty(9, 19));
 			Assert.True(Board.isEmpty(0, 18) && Board.isEmpty(1, 19) && Board.isEmpty(9, 17));
 		}
@@ -59,7 +59,7 @@ namespace Tetris.Tests
 		public void LineDestroyerDeletesItsRow()
 		{
 			Land(Strong(0, 19, 1, 19, 0, 18));
-			Assert.Equal(3, Land(At(new LineDestroyer(20, 20), 5, 19)));
+			Assert.Equal(3, Land(At(new LineDestroyer(BlockCreator.m_nBlockSize, BlockCreator.m_nBlockSize), 5, 19)));
 			Assert.False(Board.isEmpty(0, 19));
 			Assert.True(Board.isEmpty(1, 19) && Board.isEmpty(5, 19) && Board.isEmpty(0, 18));
 		}
@@ -68,7 +68,7 @@ namespace Tetris.Tests
 		public void OneDestroyerDeletesItselfAndTheBlockBelow()
 		{
 			Land(Strong(3, 19, 4, 19));
-			Assert.Equal(2, Land(At(new OneDestroyer(20, 20), 3, 18)));
+			Assert.Equal(2, Land(At(new OneDestroyer(BlockCreator.m_nBlockSize, BlockCreator.m_nBlockSize), 3, 18)));
 			Assert.True(Board.isEmpty(3, 18) && Board.isEmpty(3, 19));
 			Board.DelBlock(3, 19);
 			Board.DelBlock(-1, 19);

@@ -23,7 +23,7 @@ namespace Tetris.Tests
 			Assert.True(m_Form.m_Score.GetScore() >= 20);
 			Assert.Same(next, m_Form.m_Current);
 			Block first = next.GetFirstBlock();
-			Assert.Equal(new Point(first.GetPosition().X * 20, first.GetPosition().Y * 20), first.GetLocation());
+			Assert.Equal(new Point(first.GetPosition().X * BlockCreator.m_nBlockSize, first.GetPosition().Y * BlockCreator.m_nBlockSize), first.GetLocation());
 			Assert.NotSame(next, m_Form.m_Next);
 		}
 
